@@ -629,7 +629,6 @@ namespace WindowsFormsApplication1
             arm_port.Parity = Parity.None;
                 arm_port.DataBits = 8;
                 arm_port.StopBits = StopBits.One;
-                arm_port.ReceivedBytesThreshold = 1;
                 arm_port.WriteTimeout = Timeout.Infinite;
                 arm_port.RtsEnable = false;
                 arm_port.DtrEnable = false;
