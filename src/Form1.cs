@@ -775,6 +775,7 @@ namespace WindowsFormsApplication1
                         init_complit = 1; date_en = 1; aux = 0;
                         serial_number = 1000;
                         byte[] buf = get_const();
+                        write_const(buf);
                     }
                 }
                 else
