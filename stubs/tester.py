@@ -45,8 +45,8 @@ def crc16(data):
 class Tester:
     R_TOTAL = 0.025    # battery, wires and tester, ohm
     L_MOTOR = 80e-6    # motor winding, henry
-    I_SURGE = 110.0    # start-up peak, A
-    TAU = 25.0         # spin-up time constant, ms
+    I_SURGE = 70.0     # start-up peak, A
+    TAU = 10.0         # spin-up time constant, ms
     RPM = 30000.0      # no-load speed
     GEAR = 18.72       # speed / rate of fire
 
