@@ -857,6 +857,7 @@ namespace WindowsFormsApplication1
                 // Dots are replaced so that the default name holds no dot before the added .txt
                 // extension.
                 tmp = tmp.Replace(".", "_");
+                tmp = tmp.Replace("/", "_");
                 string czr = tmp;
                 saveFileDialog2.InitialDirectory = savepath;
                 saveFileDialog2.FileName = czr;

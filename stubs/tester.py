@@ -183,7 +183,7 @@ class Tester:
         n = ms * 10 + 1
         period = 60000.0 / (self.RPM * 0.95 / self.GEAR)
         shots = [60 + k * period for k in range(int(ms / period) + 1) if 60 + k * period < ms - 5]
-        return self.run(n, [0.0], [ms + 1.0], shots, True)
+        return self.run(n, [DT / 2], [ms + 1.0], shots, True)
 
     def single(self):
         starts = [w * 200.0 + 0.5 for w in range(4)]
@@ -192,7 +192,7 @@ class Tester:
 
     def motor(self, ms):
         ms = min(max(ms, 10), 400)
-        return self.run(ms * 10 + 1, [0.0], [ms + 1.0], [], False)
+        return self.run(ms * 10 + 1, [DT / 2], [ms + 1.0], [], False)
 
     def encode(self, samples):
         c, out = self.const, bytearray()

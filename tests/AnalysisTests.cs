@@ -39,6 +39,7 @@ namespace Tests
             App.Set(form, "tim_test", (r[0].Length - 1) * Dt);
             App.Set(form, "vactest", 12.0);
             App.Set(form, "singlesh_test", single);
+            App.Set(form, "sens_test", Form1.sens);
             App.Call(form, "prepare_test_data", true);
             return form;
         }

@@ -28,8 +28,9 @@ namespace Tests
                 var form = Ready(tester);
                 Fire(form);
                 Assert.True(tester.Got("L500;0;1") && tester.Got("P"));
-                Assert.Equal(195 / Form1.icoef, App.Get<double[]>(form, "Ish_test")[0], 6);
-                Assert.Equal(2689 / Form1.vcoef, App.Get<double[]>(form, "Vsh_test")[0], 6);
+                Assert.Equal(0, App.Get<double[]>(form, "Ish_test")[0]);
+                Assert.Equal(195 / Form1.icoef, App.Get<double[]>(form, "Ish_test")[1], 6);
+                Assert.Equal(2689 / Form1.vcoef, App.Get<double[]>(form, "Vsh_test")[1], 6);
                 Assert.InRange(App.Get<double[]>(form, "Ssh_test")[600], 1520, 1540);
                 Assert.True(App.C<Control>(form, "chart1").Visible);
                 Assert.Equal(12, App.Get<int>(form, "numbershorts"));

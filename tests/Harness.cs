@@ -8,6 +8,9 @@ using System.Threading;
 using System.Windows.Forms;
 using WindowsFormsApplication1;
 
+// One collection, so that every test runs on the one thread that holds the forms.
+[assembly: Xunit.CollectionBehavior(Xunit.CollectionBehavior.CollectionPerAssembly)]
+
 namespace Tests
 {
     /// <summary>Reaches Form1's private controls, fields and handlers as the program joins them.</summary>
@@ -22,6 +25,10 @@ namespace Tests
         {
             if (Form1.arm_port.IsOpen) Form1.arm_port.Close();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            // The last test's fonts and brushes are let go here, not on the finalizer thread
+            // while this one draws: fontconfig is not safe across threads.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             typeof(Form1).TypeInitializer.Invoke(null, null);
             var form = new Form1();
             form.Show();
@@ -85,6 +92,8 @@ namespace Tests
         public readonly List<string> Texts = new List<string>();
         public DialogResult Answer = DialogResult.OK;
         public string FileName;
+        public string Offered;
+        readonly List<Form> handled = new List<Form>();
         readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 
         public Dialogs()
@@ -99,16 +108,19 @@ namespace Tests
                         Texts.Add((string)text.GetValue(f));
                         f.DialogResult = Answer;
                     }
-                    else if (f.GetType().Name == "FileDialogForm")
+                    else if (f.GetType().Name == "DialogForm" && !handled.Contains(f))
                     {
+                        handled.Add(f);
                         var dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                        var names = dialog.GetType().GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance);
-                        var button = dialog.GetType().GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance);
+                        var names = (Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                        Offered = names.Text;
                         if (FileName == null) f.DialogResult = DialogResult.Cancel;
                         else
                         {
-                            ((Control)names.GetValue(dialog)).Text = FileName;
-                            ((Button)button.GetValue(dialog)).PerformClick();
+                            names.Text = FileName;
+                            var open = (Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                            // Clicked from the message loop, so that this timer ticks on in the dialogs it opens.
+                            f.BeginInvoke((Action)open.PerformClick);
                         }
                     }
                 }
