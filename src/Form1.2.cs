@@ -179,6 +179,7 @@ namespace WindowsFormsApplication1
             // Calibration and projectile values are captured with the data, so the stored test
             // keeps the settings in use at that moment.
             rt1_test = rt1_current; rt2_test = rt2_current; rs_test = rs_current;
+            wire_index_test = prov_index; wire_lenght_test = prov_dlina;
             sh_ves_test = textBox3.Text;
             sh_speed_test = textBox4.Text;
 

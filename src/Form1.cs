@@ -614,6 +614,7 @@ namespace WindowsFormsApplication1
                 wire_lenght = 30;
                 shest_index = 4;
             }
+            prov_index = wire_index; prov_dlina = wire_lenght;
 
             
 
