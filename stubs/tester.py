@@ -8,7 +8,8 @@ with '>'. Test records are computed from a plain model, never stored: battery EM
 resistance times current; an inductance-limited start-up surge, then the running current with
 six commutator ripples a motor revolution; a current rise and a sound peak for each shot.
 
-Options make an old firmware (--old: `err` to `!`, text constants for `?`), a blank tester
+Options make an old firmware (--old: version 600, which answers `err` to `!` and gives its
+constants as text to `?`), a blank tester
 (--blank: serial number 0), a tester in its bootloader (--boot), a short circuit (--short: `H`
 after L), an error code in the L reply (--errdiag N) and the wait for a shot (--wait seconds).
 While it runs, a line `volts X` on its standard input sets the battery's voltage; each command
@@ -81,7 +82,7 @@ class Tester:
                 return "OK>"
             return "err>"
         if cmd == "!":
-            if self.a.old:
+            if c["version"] <= 610:  # firmware older than the binary constants
                 return "err>"
             b = struct.pack("<iIiIIffIfffI", c["version"], c["init_complit"], c["serial"], c["date_en"],
                             c["ilimit"], c["icoef"], c["vcoef"], c["hwver"], c["rt1"], c["rt2"], c["rs"], c["aux"])
