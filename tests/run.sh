@@ -4,6 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 gcc -shared -fPIC -o stubs/ptyfix.so stubs/ptyfix.c -ldl
+grep -q " updates.example" /etc/hosts || echo "127.0.0.1 updates.example" >> /etc/hosts
 dotnet build tests/Tests.csproj -nologo -v q
 out=tests/bin/Debug/net48
 cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* "$out"/
