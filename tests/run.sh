@@ -7,7 +7,8 @@ gcc -shared -fPIC -o stubs/ptyfix.so stubs/ptyfix.c -ldl
 grep -q " updates.example" /etc/hosts || echo "127.0.0.1 updates.example" >> /etc/hosts
 dotnet build tests/Tests.csproj -nologo -v q
 out=tests/bin/Debug/net48
-cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* "$out"/
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* "$out"/
 cd "$out"
 set +e
 LD_PRELOAD="$PWD/../../../../stubs/ptyfix.so" xvfb-run -a -s "-screen 0 1600x1000x24" \
