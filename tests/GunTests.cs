@@ -7,7 +7,7 @@ namespace Tests
     /// <summary>The gun and motor tests, run from button19 and button5 against the tester stand-in.</summary>
     public class GunTests
     {
-        static Form1 Ready(Tester tester)
+        static Form1 Ready()
         {
             var form = App.Start();
             App.Tick(form);
@@ -25,8 +25,7 @@ namespace Tests
         {
             using (var tester = new Tester("--wait 0.3"))
             {
-                var form = Ready(tester);
-                Fire(form);
+                var form = App.Burst();
                 Assert.True(tester.Got("L500;0;1") && tester.Got("P"));
                 Assert.Equal(0, App.Get<double[]>(form, "Ish_test")[0]);
                 Assert.Equal(195 / Form1.icoef, App.Get<double[]>(form, "Ish_test")[1], 6);
@@ -52,7 +51,7 @@ namespace Tests
         {
             using (var tester = new Tester("--wait 0.3"))
             {
-                var form = Ready(tester);
+                var form = Ready();
                 App.C<RadioButton>(form, "radioButton3").Checked = true;
                 Fire(form);
                 Assert.True(tester.Got("L4;0"));
@@ -70,7 +69,7 @@ namespace Tests
         {
             using (var tester = new Tester("--wait 0.3"))
             {
-                var form = Ready(tester);
+                var form = Ready();
                 App.C<TabControl>(form, "tabControl1").SelectedIndex = 2;
                 Fire(form, "button5");
                 Assert.True(tester.Got("M400;2"));
@@ -87,7 +86,7 @@ namespace Tests
         {
             using (var tester = new Tester("--wait 60"))
             {
-                var form = Ready(tester);
+                var form = Ready();
                 var button = App.C<Button>(form, "button19");
                 button.PerformClick();
                 Assert.Equal("Стоп", button.Text);
@@ -105,8 +104,7 @@ namespace Tests
             }
             using (var tester = new Tester("--short --wait 0.3"))
             {
-                var form = Ready(tester);
-                Fire(form);
+                var form = App.Burst();
                 Assert.Equal("Замыкание в системе", App.C<Label>(form, "label27").Text);
                 Assert.True(App.C<Label>(form, "label27").Visible);
                 form.Close();
@@ -120,8 +118,7 @@ namespace Tests
         {
             using (var tester = new Tester("--wait 0.3 --errdiag " + errdiag))
             {
-                var form = Ready(tester);
-                Fire(form);
+                var form = App.Burst();
                 Assert.Equal(warning, App.C<Label>(form, "label91").Text);
                 Assert.True(App.C<Label>(form, "label91").Visible);
                 Assert.False(App.C<Panel>(form, "panel3").Visible);

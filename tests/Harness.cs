@@ -37,6 +37,16 @@ namespace Tests
             return form;
         }
 
+        /// <summary>A started Form1 that has found the tester and shows a burst test's analysis.</summary>
+        public static Form1 Burst()
+        {
+            var form = Start();
+            Tick(form);
+            C<Button>(form, "button19").PerformClick();
+            AwaitShot(form);
+            return form;
+        }
+
         public static T Get<T>(object o, string name)
         {
             return (T)Field(o, name).GetValue(o is Type ? null : o);

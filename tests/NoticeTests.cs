@@ -18,10 +18,7 @@ namespace Tests
         {
             using (new Tester("--wait 0.3"))
             {
-                var form = App.Start();
-                App.Tick(form);
-                App.C<Button>(form, "button19").PerformClick();
-                App.AwaitShot(form);
+                var form = App.Burst();
                 App.Handle(form, "button6_Click");
                 var drive = Application.OpenForms.OfType<Form6>().Single();
                 Assert.Equal(Form1.speed.ToString("F0"), App.C<Label>(drive, "label2").Text);

@@ -12,15 +12,6 @@ namespace Tests
     /// <summary>Saving and loading results, reading the chart and the calculators of the main window.</summary>
     public class ResultsTests
     {
-        static Form1 Burst(Tester tester)
-        {
-            var form = App.Start();
-            App.Tick(form);
-            App.C<Button>(form, "button19").PerformClick();
-            App.AwaitShot(form);
-            return form;
-        }
-
         static string Text(Form form, string name)
         {
             return App.C<Control>(form, name).Text;
@@ -33,7 +24,7 @@ namespace Tests
             using (var tester = new Tester("--wait 0.3"))
             using (var dialogs = new Dialogs { FileName = file })
             {
-                var form = Burst(tester);
+                var form = App.Burst();
                 App.C<TextBox>(form, "textBox2").Text = "AEG test";
                 App.Handle(form, "button26_Click");
                 Assert.Equal(DateTime.Now.ToShortDateString().Replace(".", "_").Replace("/", "_"), dialogs.Offered);
@@ -89,7 +80,7 @@ namespace Tests
         {
             using (var tester = new Tester("--wait 0.3"))
             {
-                var form = Burst(tester);
+                var form = App.Burst();
                 var chart = App.Get<Chart>(form, "chart1");
                 chart.ChartAreas[0].CursorX.Position = 120;
                 App.Handle(form, "chart1_Click");
@@ -129,7 +120,7 @@ namespace Tests
             using (var tester = new Tester("--wait 0.3"))
             using (var dialogs = new Dialogs())
             {
-                var form = Burst(tester);
+                var form = App.Burst();
                 string efficiency = Text(form, "label20");
                 App.C<TextBox>(form, "textBox3").Text = "0.25";
                 App.C<TextBox>(form, "textBox4").Text = "100";

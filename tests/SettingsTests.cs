@@ -14,15 +14,6 @@ namespace Tests
             return Application.OpenForms.OfType<T>().Single();
         }
 
-        static Form1 Burst()
-        {
-            var form = App.Start();
-            App.Tick(form);
-            App.C<Button>(form, "button19").PerformClick();
-            App.AwaitShot(form);
-            return form;
-        }
-
         [Fact]
         public void ProgramSettingsApplyAtOnceAndAfterARestart()
         {
@@ -31,7 +22,7 @@ namespace Tests
             {
                 using (new Tester("--wait 0.3"))
                 {
-                    var form = Burst();
+                    var form = App.Burst();
                     Assert.True(App.C<Panel>(form, "panel9").Visible);
                     App.Handle(form, "настройкиПрограммыToolStripMenuItem_Click");
                     var settings = Opened<Form5>();
@@ -71,7 +62,7 @@ namespace Tests
             {
                 using (new Tester("--wait 0.3"))
                 {
-                    var form = Burst();
+                    var form = App.Burst();
                     Assert.Equal(0.017 * 0.3 / 1.31, Form1.rprov, 9);
                     App.Handle(form, "параметрыToolStripMenuItem_Click");
                     var wire = Opened<Form7>();
