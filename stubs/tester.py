@@ -222,8 +222,10 @@ def main():
         a.fw = 600
     master, slave = pty.openpty()
     tty.setraw(slave)
-    if os.path.lexists(a.link):
+    if os.path.islink(a.link):
         os.remove(a.link)
+    elif os.path.exists(a.link):
+        sys.exit(a.link + " is a real port; give the stand-in another name with --link")
     os.symlink(os.ttyname(slave), a.link)
     dev = Tester(a)
     buf, inputs = b"", [master, sys.stdin]
