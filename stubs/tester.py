@@ -50,6 +50,7 @@ class Tester:
     TAU = 10.0         # spin-up time constant, ms
     RPM = 30000.0      # no-load speed
     GEAR = 18.72       # speed / rate of fire
+    PERIOD = 60000.0 / (RPM * 0.95 / GEAR)  # ms between shots, at the loaded motor's speed
 
     def __init__(self, a):
         self.a = a
@@ -152,7 +153,6 @@ class Tester:
     def run(self, n, starts, stops, shots, loaded):
         """n samples; the motor runs from each start to its stop (ms); shots at the given times."""
         out, i, v, theta, rng = [], 0.0, self.volts, 0.0, random.Random(1)
-        period = 60000.0 / (self.RPM * 0.95 / self.GEAR)
         surged, t_surge = False, 0.0
         for k in range(n):
             t = k * DT
@@ -165,7 +165,7 @@ class Tester:
                 surged, t_surge = i >= self.I_SURGE, t
             else:
                 ref = min(shots, key=lambda ts: abs(ts - t)) if shots else t
-                load = ((t - ref) % period) / period if loaded else 0.0
+                load = ((t - ref) % self.PERIOD) / self.PERIOD if loaded else 0.0
                 run = 8.0 + 12.0 * load if loaded else 6.0
                 rpm = self.RPM * (1 - math.exp(-(t - on[0]) / self.TAU)) * (1 - 0.1 * load)
                 theta += 6 * rpm / 60000.0 * DT * 2 * math.pi
@@ -182,8 +182,7 @@ class Tester:
     def burst(self, ms):
         ms = min(max(ms, 10), 800)
         n = ms * 10 + 1
-        period = 60000.0 / (self.RPM * 0.95 / self.GEAR)
-        shots = [60 + k * period for k in range(int(ms / period) + 1) if 60 + k * period < ms - 5]
+        shots = [60 + k * self.PERIOD for k in range(int(ms / self.PERIOD) + 1) if 60 + k * self.PERIOD < ms - 5]
         return self.run(n, [DT / 2], [ms + 1.0], shots, True)
 
     def single(self):

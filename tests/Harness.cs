@@ -49,12 +49,12 @@ namespace Tests
 
         public static T Get<T>(object o, string name)
         {
-            return (T)Field(o, name).GetValue(o is Type ? null : o);
+            return (T)Field(o, name).GetValue(o);
         }
 
         public static void Set(object o, string name, object value)
         {
-            Field(o, name).SetValue(o is Type ? null : o, value);
+            Field(o, name).SetValue(o, value);
         }
 
         public static object Call(object o, string name, params object[] args)
@@ -91,8 +91,7 @@ namespace Tests
 
         static FieldInfo Field(object o, string name)
         {
-            var t = o as Type ?? o.GetType();
-            return t.GetField(name, All) ?? typeof(Form1).GetField(name, All);
+            return o.GetType().GetField(name, All) ?? typeof(Form1).GetField(name, All);
         }
     }
 
