@@ -552,7 +552,7 @@ namespace WindowsFormsApplication1
             {
                 norm_ochered = false;
                 int size = 4;
-                nvissingle = new int[4, 10];
+                nvissingle = new int[4, 51];
                 no_stop = new bool[size];
                 nstart_single = new int[size];
                 nstop_single = new int[size];
@@ -569,9 +569,9 @@ namespace WindowsFormsApplication1
 
                     nstart_single[i] = tdif * i;
 
-                    int vistpos = 0;
+                    int vistpos = Math.Min(tdif * (i + 1), num);
                     double imaxint = 0;
-                    int imaxpos = 0;
+                    int imaxpos = tdif * i;
                     bool stop_found = false;
 
                     n_vis_int[i] = 0;
@@ -625,7 +625,7 @@ namespace WindowsFormsApplication1
                         if ((nvis[k] >= nstart_single[i] && nvis[k] < (nstart_single[i] + tdif)))
                         {
                             n_vis_int[i] += 1;
-                            // This holds at most 10 shot indices per window.
+                            // This holds at most 51 shot indices per window.
                             nvissingle[i, vis_num++] = nvis[k];
                         }
 

@@ -29,9 +29,10 @@ namespace Tests
             for (int k = 0; k < 50; k++) r[2][at + k] += peak * Math.Exp(-k * Dt / 0.8);
         }
 
-        static Form1 Analyse(double[][] r, bool single)
+        static Form1 Analyse(double[][] r, bool single, bool fast = false)
         {
             var form = App.Start();
+            Form1.hispeed = fast;
             App.Set(form, "Ish_test", r[0]);
             App.Set(form, "Vsh_test", r[1]);
             App.Set(form, "Ssh_test", r[2]);
@@ -77,6 +78,27 @@ namespace Tests
             Shot(r, 50);
             form = Analyse(r, true);
             Assert.False(App.Get<bool>(form, "singlesh"));
+            form.Close();
+
+            // An idle window stops at its first sample and the last one never stops: neither
+            // may touch the smoothed current of the windows before it.
+            r = Record(8001, 0);
+            Shot(r, 50);
+            Shot(r, 650);
+            for (int i = 10; i < 1900; i++) r[0][i] = 10;
+            for (int i = 6010; i < 8001; i++) r[0][i] = 10;
+            form = Analyse(r, true);
+            Assert.True(App.Get<bool>(form, "singlesh"));
+            Assert.InRange(App.Get<double[]>(form, "ishort")[1000], 9, 11);
+            Assert.Equal(-1, App.Get<double[]>(form, "ishort")[1950]);
+            form.Close();
+
+            // At high speed a 200 ms window holds more than ten shots.
+            r = Record(8001, 0);
+            for (int i = 10; i < 1950; i++) r[0][i] = 10;
+            for (int k = 0; k < 13; k++) Shot(r, 10 + 15 * k);
+            form = Analyse(r, true, true);
+            Assert.Equal(13, App.Get<int[]>(form, "n_vis_int")[0]);
             form.Close();
         }
 
