@@ -589,18 +589,22 @@ namespace WindowsFormsApplication1
         private void button4_Click(object sender, EventArgs e)
         {
             string answer = "";
-            if (power_is_on)
+            try
             {
-                arm_port.Write("E0\r");
-                answer = arm_port.ReadLine();
-                if (answer.Contains("OK")) power_is_on = false;
+                if (power_is_on)
+                {
+                    arm_port.Write("E0\r");
+                    answer = arm_port.ReadLine();
+                    if (answer.Contains("OK")) power_is_on = false;
+                }
+                else
+                {
+                    arm_port.Write("E1\r");
+                    answer = arm_port.ReadLine();
+                    if (answer.Contains("OK")) power_is_on = true;
+                }
             }
-            else
-            {
-                arm_port.Write("E1\r");
-                answer = arm_port.ReadLine();
-                if (answer.Contains("OK")) power_is_on = true;
-            }
+            catch { }
         }
 
         private void textBox5_TextChanged(object sender, EventArgs e)

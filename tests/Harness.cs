@@ -177,6 +177,12 @@ namespace Tests
             Thread.Sleep(200);
         }
 
+        /// <summary>Stops the stand-in where it is, so that it answers nothing more.</summary>
+        public void Freeze()
+        {
+            Process.Start("kill", "-STOP " + process.Id).WaitForExit();
+        }
+
         public void Dispose()
         {
             if (Form1.arm_port.IsOpen) Form1.arm_port.Close();

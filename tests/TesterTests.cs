@@ -97,6 +97,9 @@ namespace Tests
                 App.Tick(form);
                 Assert.Equal(Color.Gainsboro, App.C<Button>(form, "button4").BackColor);
                 Assert.True(tester.Got("E1") && tester.Got("E0"));
+                tester.Freeze();
+                App.Handle(form, "button4_Click");
+                Assert.False(App.Get<bool>(form, "power_is_on"));
                 form.Close();
             }
         }
