@@ -187,7 +187,7 @@ namespace WindowsFormsApplication1
             {
                 try
                 {
-                    typeacbtest = comboBox1.SelectedItem.ToString();
+                    typeacbtest = Convert.ToString(comboBox1.SelectedItem);
 
                     // With no cell count known, cell count and battery type are both stored as
                     // "?".

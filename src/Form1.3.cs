@@ -486,10 +486,10 @@ namespace WindowsFormsApplication1
             try
             {
                 double xx = chart1.ChartAreas[0].CursorX.Position; //в ms
-                // Cursor time in ms divided by dt gives a sample index. Convert.ToInt32 rounds it
-                // to the nearest sample, with halves going to even.
+                // Cursor time in ms divided by dt gives a sample index. Math.Floor takes the
+                // sample at or before the cursor, so the readout lies between it and the next.
                 double zz = xx / dt;
-                Nizh = Convert.ToInt32(zz);
+                Nizh = (int)Math.Floor(zz);
 
                 double yy1, yy2, prop; //yy2 interpolir
                 double yy = Ish[Nizh];
@@ -887,7 +887,7 @@ namespace WindowsFormsApplication1
             rez += textBox3.Text + ";" + textBox4.Text + ";" + myf + ";" + Form1.wire_index.ToString() + ";" + Form1.wire_lenght.ToString("F0") + ";" + speed.ToString("F0") + ";" + sens.ToString("F0") +"\r\n";
 
             rez += string.Format("{0,0:f0};{1,0:f0};{2,0:f2};", tim, num,vact);
-            rez += comboBox1.SelectedItem.ToString() + ';' + ncell + ';' + textBox7.Text + ';';
+            rez += Convert.ToString(comboBox1.SelectedItem) + ';' + ncell + ';' + textBox7.Text + ';';
             rez += rt1.ToString("F4") + ';' + rt2.ToString("F4")+';'+ rs.ToString("F4") +';'+ errdiag.ToString()+"\r\n";
 
             // Each sample line is current, voltage and Ssh, separated by semicolons, one line for

@@ -272,7 +272,7 @@ namespace WindowsFormsApplication1
                     vactestsaved = dtstr[1];
                     vacsaved = Convert.ToDouble(dtstr[1].Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
                     
-                    label10.Text = vacsaved.ToString("0:F2");
+                    label10.Text = String.Format("{0,0:F2} В", vacsaved);
                     if (acbcap > 0) textBox7.Text = capacbsaved;
                     else textBox7.Text = "";
 
@@ -828,7 +828,7 @@ namespace WindowsFormsApplication1
                     // gives zpos 246.2. The readout then interpolates 20% of the way from sample
                     // 246 to 247.
                     double zpos = (xpos / this.chart1.ChartAreas[0].AxisX.Maximum) * this.chart1.Series[7].Points.Count;
-                    location = Convert.ToInt32(zpos);
+                    location = (int)Math.Floor(zpos);
                     // div is milliseconds per sample; in the example above it is 0.5 ms.
                     double div = this.chart1.ChartAreas[0].AxisX.Maximum / this.chart1.Series[7].Points.Count;
                     // A click on the last sample or past the data throws an index error here. The
@@ -865,7 +865,7 @@ namespace WindowsFormsApplication1
                                 bool bm = false;
                                 for (int i = 0; i < numbershorts; i++)
                                 {
-                                    if (location < nvis[i])
+                                    if (location <= nvis[i])
                                     {
                                         if (i > 0 && location > nvis[i - 1])
                                         {
@@ -933,7 +933,7 @@ namespace WindowsFormsApplication1
                                     else
                                         nvis_r = nstop_single[i];
                                     nvis_l = nvis[i];
-                                    if (location < nvis_r)
+                                    if (location <= nvis_r)
                                     {
                                         if (i>0 && location > nvis[i-1])
                                         {

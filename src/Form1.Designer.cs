@@ -382,7 +382,7 @@ namespace WindowsFormsApplication1
                 int startIndex = Convert.ToInt32(viewMinimum / dt);
                 int endIndex = Convert.ToInt32(viewMaximum / dt);
                 double maxCurrent = 0d;
-                if (endIndex > num) endIndex = num - 1;
+                if (endIndex > num) endIndex = num;
                 for (int i = startIndex; i < endIndex; i++)
                 {
                     if (Ish[i] > maxCurrent) maxCurrent = Ish[i];
