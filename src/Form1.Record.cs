@@ -257,7 +257,7 @@ namespace WindowsFormsApplication1
             }
             else
             {
-                label27.Text = Convert.ToString("Ошибка передачи данных");
+                label27.Text = "Ошибка передачи данных";
                 label27.Visible = true;
             }
             //проверка связи
@@ -401,13 +401,13 @@ namespace WindowsFormsApplication1
 
             // dt is rounded to 3 decimals. Example: tim 1000 with num 1001 gives dt 1.0. num must
             // exceed 1.
-            dt = Math.Round(tim / Convert.ToDouble(num - 1), 3);
+            dt = Math.Round(tim / (num - 1), 3);
             for (int i = 0; i < num; i++)
             {
                 if (Vsh[i] < 2)
                     Ish[i] = 0;
 
-                Tsh[i] = dt * Convert.ToDouble(i);
+                Tsh[i] = dt * i;
                 if (Ish[i] > Imax)
                 {
                     // Peak current and nmax count only samples before time 200, so nmax is the
@@ -552,7 +552,7 @@ namespace WindowsFormsApplication1
             {
                 norm_ochered = false;
                 int size = 4;
-                nvissingle = new int[4, 51];
+                nvissingle = new int[size, 51];
                 no_stop = new bool[size];
                 nstart_single = new int[size];
                 nstop_single = new int[size];
@@ -822,15 +822,15 @@ namespace WindowsFormsApplication1
                 {
                     // Voltage sag is measured at the start-up peak. Example: V00 11.1 and
                     // Vshbat[nmax] 9.9 give "1.20 В 10.8 %".
-                    label7.Text = String.Format("{0,0:F2} В {1,0:F1} %", Convert.ToDouble(V00 - Vshbat[nmax]),
-                            Convert.ToDouble((V00 - Vshbat[nmax]) / V00 * 100));
+                    label7.Text = String.Format("{0,0:F2} В {1,0:F1} %", V00 - Vshbat[nmax],
+                            (V00 - Vshbat[nmax]) / V00 * 100);
 
-                    label9.Text = String.Format("{0,0:F1} A", Convert.ToDouble(Imax));
+                    label9.Text = String.Format("{0,0:F1} A", Imax);
 
-                    label1.Text = String.Format("{0,0:F2}  Дж", Convert.ToDouble(ensh));
-                    label11.Text = String.Format("{0,0:f0} мОм", Convert.ToDouble(ir));
+                    label1.Text = String.Format("{0,0:F2}  Дж", ensh);
+                    label11.Text = String.Format("{0,0:f0} мОм", ir);
                     if (ncell > 0)
-                        label38.Text = String.Format("{0,0:f1} мОм", Convert.ToDouble(ir / ncell));
+                        label38.Text = String.Format("{0,0:f1} мОм", ir / ncell);
                     else label38.Text = "";
 
                     // Shot energy above 1.65 is shown green and below 1.3 red.

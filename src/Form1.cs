@@ -412,7 +412,6 @@ namespace WindowsFormsApplication1
             {
                 string indata = "";
                 find_first = false;
-                pnames = null;
                 pnames = SerialPort.GetPortNames();
                 for (int i = 0; i < pnames.Length; i++)
                 {
@@ -829,10 +828,9 @@ namespace WindowsFormsApplication1
                 // A comma is turned into a dot and the text is parsed with the invariant culture,
                 // so "1,5" and "1.5" both give 1.5.
                 ver = Convert.ToDouble(s.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
-                double fw_version = Convert.ToDouble(program_version_int);
                 // The online value is compared numerically with the integer version reported by
                 // the tester: a file value of 612 against a device value of 610 shows the notice.
-                if (ver > fw_version)
+                if (ver > program_version_int)
                 {
                     System.Windows.Forms.MessageBox.Show("Доступна новая версия\r\nпрошивки AST тестера.\r\nДля обновления выберите в меню\r\n Помощь -> Обновление ПО");
                 }
@@ -894,9 +892,7 @@ namespace WindowsFormsApplication1
         {
                 int i = 0;
                 byte[] b1=new byte[46];
-                byte[] b2=new byte[4];
-                
-                b2 = BitConverter.GetBytes(init_complit);
+                byte[] b2 = BitConverter.GetBytes(init_complit);
                 for(int k=0;k<4;k++)
                 {
                     b1[i*4+k]=b2[k];
@@ -1146,8 +1142,7 @@ namespace WindowsFormsApplication1
                 // for "err". A 50-byte reply with a bad CRC also gives 0.
                 if (i == 50)
                 {
-                    byte[] b1 = new byte[2];
-                    b1 = BitConverter.GetBytes(CRC(b0, 48));
+                    byte[] b1 = BitConverter.GetBytes(CRC(b0, 48));
                     if (b0[48] == b1[0] && b0[49] == b1[1])
                     {
                         // Layout is the version at offset 0, then the same eleven 4-byte fields
