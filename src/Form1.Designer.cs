@@ -93,8 +93,8 @@ namespace WindowsFormsApplication1
                     {
                         fireok = true;
                         string[] parts = sstrwof.Substring(sstrwof.IndexOf("L") + 1).Split(new char[] { ';' });
-                        int secondValue = Convert.ToInt32(parts[1]);
-                        int firstValue = Convert.ToInt32(parts[0]);
+                        int sampleCount = Convert.ToInt32(parts[1]);
+                        int recordTime = Convert.ToInt32(parts[0]);
                         if (program_version_int >= build_fw_ver)
                         {
                             errdiag_test = Convert.ToInt32(parts[2]);
@@ -102,7 +102,7 @@ namespace WindowsFormsApplication1
                         label27.Text = "Обработка данных";
                         label27.Visible = true;
                         Application.DoEvents();
-                        receive_test_data(secondValue, firstValue);
+                        receive_test_data(sampleCount, recordTime);
                         test_complit = true;
                     }
                     else if (sstrwof.Contains("H"))

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The rules the test jobs rest on, on records whose answers are known.</summary>
+    /// <summary>The analysis rules of a test shot, on records whose answers are known.</summary>
     public class AnalysisTests
     {
         const double Dt = 0.1;
