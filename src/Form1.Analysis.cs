@@ -858,9 +858,8 @@ namespace WindowsFormsApplication1
                 // extension.
                 tmp = tmp.Replace(".", "_");
                 tmp = tmp.Replace("/", "_");
-                string czr = tmp;
                 saveFileDialog2.InitialDirectory = savepath;
-                saveFileDialog2.FileName = czr;
+                saveFileDialog2.FileName = tmp;
                 saveFileDialog2.AddExtension = true;
                 saveFileDialog2.DefaultExt = "txt";
                 // The file is written in the FileOk handler, which runs only when the user

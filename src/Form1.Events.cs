@@ -100,27 +100,27 @@ namespace WindowsFormsApplication1
                         // Keys are matched with Contains, and one entry can add more than one
                         // line. BARREL and EXT add no line break, so the next entry continues on
                         // their line.
-                        if ((par[0]).Contains("AEG"))
+                        if (par[0].Contains("AEG"))
                         {
                             textBox2.Text += "AEG " + par[1] + "\r\n";
                         }
-                        if ((par[0]).Contains("MTR"))
+                        if (par[0].Contains("MTR"))
                         {
                             textBox2.Text += "Мотор " + par[1] + "\r\n";
                         }
-                        if ((par[0]).Contains("GEAR"))
+                        if (par[0].Contains("GEAR"))
                         {
                             textBox2.Text += "GEAR" + par[1] + "\r\n";
                         }
-                        if ((par[0]).Contains("BARREL"))
+                        if (par[0].Contains("BARREL"))
                         {
                             textBox2.Text += "BARREL " + par[1];
                         }
-                        if ((par[0]).Contains("AKB"))
+                        if (par[0].Contains("AKB"))
                         {
                             textBox2.Text += "АКБ " + par[1] + "\r\n";
                         }
-                        if ((par[0]).Contains("EXT"))
+                        if (par[0].Contains("EXT"))
                         {
                             textBox2.Text += par[1];
                         }
@@ -285,7 +285,6 @@ namespace WindowsFormsApplication1
                 // Samples begin on the line after spr[num_i]. The file must hold at least
                 // num_saved more lines, each with three ';' fields: current, voltage, and the
                 // value stored in Ssh.
-                string[] tstr = spr[num_i].Split(c2);
                 
                 Ish_saved = new double[num_saved];
                 Vsh_saved = new double[num_saved];
@@ -422,7 +421,6 @@ namespace WindowsFormsApplication1
                                         string str = arm_port.ReadLine();
                                         try
                                         {
-                                            char[] c2 = {';'};
                                             string[] SSv = str.Substring(1).Split(c);
 
                                             vac = Convert.ToDouble(SSv[0].Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo) / vcoef;

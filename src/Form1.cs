@@ -977,7 +977,6 @@ namespace WindowsFormsApplication1
         {
             char[] delim = { ';', '\r', '\n' };
             char[] delim1 = { '=' };
-            char[] delim2 = { ',' };
             System.Threading.Thread.Sleep(10);
             string[] x;
             string[] x2;
