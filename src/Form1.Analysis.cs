@@ -854,8 +854,8 @@ namespace WindowsFormsApplication1
         private void button26_Click(object sender, EventArgs e)//сохраняем результаты
         {
                 string tmp = DateTime.Now.ToShortDateString();
-                // Dots are replaced so that the default name holds no dot before the added .txt
-                // extension.
+                // Dots and slashes are replaced so that the default name holds no dot before the
+                // added .txt extension and no folder.
                 tmp = tmp.Replace(".", "_");
                 tmp = tmp.Replace("/", "_");
                 saveFileDialog2.InitialDirectory = savepath;

@@ -2,16 +2,16 @@
 """Stand-in for the battery and electric-gun tester, a device these machines lack.
 
 It opens a pseudo-terminal, links its far end as a serial port name (/dev/ttyUSB0 by default)
-that Mono's SerialPort.GetPortNames lists, and answers the program's commands as
-../shared/tester.md describes them: I, !, ?, #A, s, E1/E0, L, M, P, Z. Every text reply ends
-with '>'. Test records are computed from a plain model, never stored: battery EMF less internal
-resistance times current; an inductance-limited start-up surge, then the running current with
-six commutator ripples a motor revolution; a current rise and a sound peak for each shot.
+that Mono's SerialPort.GetPortNames lists, and answers the program's commands: I, !, ?, #A,
+s, E1/E0, L, M, P, Z. Every text reply ends with '>'. Test records are computed from a plain
+model, never stored: battery EMF less internal resistance times current; an
+inductance-limited start-up surge, then the running current with six commutator ripples a
+motor revolution; a current rise and a sound peak for each shot.
 
 Options make an old firmware (--old: version 600, which answers `err` to `!` and gives its
-constants as text to `?`), a blank tester
-(--blank: serial number 0), a tester in its bootloader (--boot), a short circuit (--short: `H`
-after L), an error code in the L reply (--errdiag N) and the wait for a shot (--wait seconds).
+constants as text to `?`), a blank tester (--blank: serial number 0), a tester in its
+bootloader (--boot), a short circuit (--short: `H` after L), an error code in the L reply
+(--errdiag N) and the wait for a shot (--wait seconds).
 While it runs, a line `volts X` on its standard input sets the battery's voltage; each command
 received is printed on its standard output.
 
